@@ -2,12 +2,6 @@ using UnityEngine;
 using Data;
 using Mimenia;
 using Mimenia.SDK;
-using Mimenia.SDK.Identity;
-using Mimenia.SDK.Monetization.Purchasing;
-using Mimenia.SDK.Ads;
-using Mimenia.SDK.Serialization;
-using Mimenia.SDK.Initialization;
-using Mimenia.SDK.Leaderboards;
 
 /// <summary>
 /// Awake also runs in the editor, so the static tables get filled while editing too.

@@ -1,4 +1,3 @@
-using Mimenia.SDK.APIs;
 using UnityEngine;
 
 namespace Mimenia.SDK.BannerRouter

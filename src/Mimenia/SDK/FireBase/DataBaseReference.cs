@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using SimpleJSON;
 
 namespace Mimenia.SDK.FireBase
 {
@@ -8,6 +9,7 @@ namespace Mimenia.SDK.FireBase
     {
         public string UserId;
         public string Token;
+        public string PhotoUrl;
     }
 
     public class TokenReceivedEventArgs
@@ -102,16 +104,17 @@ namespace Mimenia.SDK.FireBase
 
         /// <summary>
         /// Tries the trimmed path first, then the same path under "users/" with doubled slashes
-        /// collapsed, so "/42" matches a snapshot stored as "users/42".
+        /// collapsed, so "/42" matches a snapshot stored as "users/42". The newest snapshot
+        /// registered for the path takes the reply.
         /// </summary>
         DataSnapshot getSnap(string pPath)
         {
             pPath = pPath.Trim();
-            DataSnapshot r = data.Find(f => f.path.Equals(pPath));
+            DataSnapshot r = data.FindLast(f => f.path.Equals(pPath));
             if (r == null)
             {
                 pPath = ("users/" + pPath).Replace("//","/");
-                r = data.Find(f => f.path.Equals(pPath));
+                r = data.FindLast(f => f.path.Equals(pPath));
             }
             return r;
         }
@@ -144,6 +147,7 @@ namespace Mimenia.SDK.FireBase
 
         public static void FBAMsg(string pPath, string pMessage, string pReciever = "FBAMsg")
         {
+            Application.ExternalCall(pReciever, pPath, pMessage);
         }
 
         #endregion Message Proxy

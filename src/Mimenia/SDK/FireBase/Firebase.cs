@@ -2,6 +2,7 @@
 
 using System.Collections.Generic;
 using System.Linq;
+using SimpleJSON;
 
 namespace Mimenia.SDK.FireBase {
     using System.Collections;
@@ -19,8 +20,8 @@ namespace Mimenia.SDK.FireBase {
     }
 		
     /// <summary>
-    /// Snapshot over a JsonObject, addressed by a slash-separated path; a missing child has null
-    /// data, so Exists is false.
+    /// Snapshot over a JsonObject, addressed by a slash-separated path; a missing child has
+    /// neither data nor a value, so Exists is false.
     /// </summary>
     public class DataSnapshot {
         public string Key {
@@ -62,8 +63,7 @@ namespace Mimenia.SDK.FireBase {
             if (data != null && data.ContainsKey(pName)) {
                 object val = null;
                 data.TryGetValue(pName, out val);
-                // Nested objects stay as data and scalars become text Value, so a scalar child
-                // reports Exists false.
+                // Nested objects stay as data; scalars and arrays become text Value.
                 if (val.GetType().Name == "JsonObject") {
                     snap.data = JSONHelper.Get<JsonObject>(data, pName, (JsonObject) null);
                 } else {
@@ -97,6 +97,21 @@ namespace Mimenia.SDK.FireBase {
             }
         }
 
+        public event Action<object, ChildChangedEventArgs> ChildChanged {
+            add { DatabaseReference.instance.AddEventListener(path, FBEventName.child_changed, value); }
+            remove { DatabaseReference.instance.RemoveEventListener(path, FBEventName.child_changed, value); }
+        }
+
+        public event Action<object, ChildChangedEventArgs> ChildAdded {
+            add { DatabaseReference.instance.AddEventListener(path, FBEventName.child_added, value); }
+            remove { DatabaseReference.instance.RemoveEventListener(path, FBEventName.child_added, value); }
+        }
+
+        public event Action<object, ChildChangedEventArgs> ChildRemoved {
+            add { DatabaseReference.instance.AddEventListener(path, FBEventName.child_removed, value); }
+            remove { DatabaseReference.instance.RemoveEventListener(path, FBEventName.child_removed, value); }
+        }
+
         public DataSnapshot Result {
             get {
                 return this;
@@ -105,7 +120,7 @@ namespace Mimenia.SDK.FireBase {
 
         public bool Exists { 
             get {
-                return data != null;
+                return data != null || _value != null;
             }
         }
 
@@ -132,7 +147,7 @@ namespace Mimenia.SDK.FireBase {
         }
 
         public string GetRawJsonValue() {
-            return data.ToJson();
+            return data != null ? data.ToJson() : Value;
         }
 
         public DataSnapshot SetRawJsonValueAsync(string pData) {
@@ -159,9 +174,10 @@ namespace Mimenia.SDK.FireBase {
         }
 
         /// <summary>
-        /// Fires the continuation without changing any stored data.
+        /// Writes null, which removes the node, then fires the continuation.
         /// </summary>
         public DataSnapshot RemoveValueAsync(string pPath = "") {
+            DatabaseReference.instance.SetRawJsonValueAsync(this, "null");
             DatabaseReference.instance.StartCoroutine(LateTask());
             return this;
         }

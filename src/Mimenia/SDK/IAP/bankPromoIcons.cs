@@ -1,4 +1,3 @@
-using Mimenia.SDK.APIs;
 
 namespace Mimenia.SDK.IAP {
     /// <summary>

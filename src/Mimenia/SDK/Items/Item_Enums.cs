@@ -1,4 +1,3 @@
-using Mimenia.SDK.APIs;
 using Mimenia.SDK.Plugins;
 using UnityEngine;
 

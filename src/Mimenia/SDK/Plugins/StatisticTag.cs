@@ -1,6 +1,4 @@
-using Mimenia.SDK.APIs;
 using Mimenia.SDK.Config;
-using Mimenia.SDK.DesignPatterns;
 using UnityEngine;
 
 namespace Mimenia.SDK.Plugins
@@ -46,7 +44,8 @@ namespace Mimenia.SDK.Plugins
         HIRE,
         ASK_HELP,
         FRIEND_GIFT,
-        TOURISTS
+        TOURISTS,
+        BOT_DONATE
         
     }
 

@@ -1,4 +1,3 @@
-using Mimenia.SDK.Collections;
 using Mimenia.SDK.Entities;
 using Mimenia.SDK.Items;
 using SimpleJSON;

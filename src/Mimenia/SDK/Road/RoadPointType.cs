@@ -1,6 +1,5 @@
 using UnityEngine;
 using Mimenia.SDK.Entities;
-using Mimenia.SDK.FSM;
 using SimpleJSON;
 using Pathfinding;
 

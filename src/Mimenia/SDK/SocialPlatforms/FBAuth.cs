@@ -3,8 +3,9 @@ using Firebase.Auth;
 using Firebase.Database;
 using Firebase.Messaging;
 using Firebase.Unity.Editor;
-using Firebase.Analytics;
 using Facebook.Unity;
+using Mimenia.SDK.FireBase;
+using SimpleJSON;
 
 namespace Mimenia.SDK.SocialPlatforms
 {
@@ -156,6 +157,7 @@ namespace Mimenia.SDK.SocialPlatforms
 
                     // Runs only after a successful sign-in and inside the task continuation, so
                     // all the setup steps run there as well.
+                    photoURL = task.Result.PhotoUrl;
                     Prepare();
                 });
             }

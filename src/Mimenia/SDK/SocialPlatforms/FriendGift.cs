@@ -1,6 +1,7 @@
 namespace Mimenia.SDK.SocialPlatforms
 {
-    using Firebase.Database;
+    using FireBase;
+    using SimpleJSON;
     using Items;
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Linq;
-using Mimenia.SDK.APIs;
 
 namespace Mimenia.SDK.SocialPlatforms
 {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Data
+{
+    public class EntityDatabase : ScriptableObject
+    {
+    }
+}

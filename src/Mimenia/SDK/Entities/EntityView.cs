@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Mimenia.SDK.Entities
+{
+    public class EntityView : MonoBehaviour
+    {
+    }
+}
