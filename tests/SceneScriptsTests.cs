@@ -44,13 +44,18 @@ public class SceneScriptsTests : SceneTest
         Assert.Equal(default(Scene), renderer.SomeFunction());
     }
 
-    [Fact]
-    public void CameraTakesTheFieldOfViewOfTheOrientation()
+    static Camera LandscapeCamera()
     {
         Screen.width = 1280;
         Screen.height = 720;
         new GameObject("GUI").AddComponent<GUIManager>();
-        Camera camera = new GameObject("Camera").AddComponent<Camera>();
+        return new GameObject("Camera").AddComponent<Camera>();
+    }
+
+    [Fact]
+    public void CameraTakesTheFieldOfViewOfTheOrientation()
+    {
+        Camera camera = LandscapeCamera();
         camera.gameObject.AddComponent<CameraPortrait>();
         Assert.Equal(5, camera.fieldOfView);
 
@@ -68,10 +73,7 @@ public class SceneScriptsTests : SceneTest
     [Fact]
     public void DisabledCameraIgnoresATurn()
     {
-        Screen.width = 1280;
-        Screen.height = 720;
-        new GameObject("GUI").AddComponent<GUIManager>();
-        Camera camera = new GameObject("Camera").AddComponent<Camera>();
+        Camera camera = LandscapeCamera();
         CameraPortrait portrait = camera.gameObject.AddComponent<CameraPortrait>();
         portrait.enabled = false;
 
