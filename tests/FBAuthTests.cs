@@ -101,6 +101,10 @@ public class FBAuthTests : DatabaseScene
     {
         SignIn();
         Player.Active = new Player { UserId = "2" };
+        bool? likedBefore = null;
+        FBAuth.GetLike("1", l => likedBefore = l);
+        RunUntil(() => likedBefore != null);
+        Assert.False(likedBefore);
 
         FBAuth.SetLike();
         Assert.Equal("\"+\"", page.Read("users/2/likes/like_1"));

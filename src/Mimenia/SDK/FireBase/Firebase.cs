@@ -142,8 +142,7 @@ namespace Mimenia.SDK.FireBase {
         }
 
         public bool HasChild(string pName) {
-            // Throws when data is null.
-            return data.ContainsKey(pName);
+            return data != null && data.ContainsKey(pName);
         }
 
         public string GetRawJsonValue() {
