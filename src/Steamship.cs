@@ -175,7 +175,8 @@ public class Steamship : Vehicle, IEntityView, IClickable, UnityEngine.EventSyst
 
     protected override void OnDisable()
     {
-        Port.OnRewardTaken -= InitBoxes;
+        if (Port != null)
+            Port.OnRewardTaken -= InitBoxes;
         onReturn -= onReturnOnce;
     }
 

@@ -47,7 +47,9 @@ public class DatabaseTests : DatabaseScene
         snapshot = Read("users/42");
         Assert.Equal("x", snapshot.Child("tokens").Value);
         Assert.Equal("3", snapshot.Child("level").Value);
-        Assert.False(Read("users/7").Exists);
+        DataSnapshot missing = Read("users/7");
+        Assert.False(missing.Exists);
+        Assert.Empty(missing.Children);
 
         bool removed = false;
         db.Child("users/42").RemoveValueAsync().ContinueWith(s => removed = true);
@@ -110,17 +112,21 @@ public class DatabaseTests : DatabaseScene
     }
 
     [Fact]
-    public void MakeEventCarriesObjectAndScalarData()
+    public void MakeEventCarriesObjectScalarAndNoData()
     {
         List<DataSnapshot> events = new List<DataSnapshot>();
         db.AddEventListener("users/42", FBEventName.child_changed, (sender, e) => events.Add(e.Snapshot));
+        db.AddEventListener("users/42", FBEventName.child_removed, (sender, e) => events.Add(e.Snapshot));
 
         db.MakeEvent("{\"path\":\"users/42\",\"action\":\"child_changed\",\"place\":\"root/users/42/likes\",\"data\":{\"like_1\":\"+\"}}");
         db.MakeEvent("{\"path\":\"users/42\",\"action\":\"child_changed\",\"place\":\"users/42/level\",\"data\":5}");
+        db.MakeEvent("{\"path\":\"users/42\",\"action\":\"child_removed\",\"place\":\"users/42/icon\",\"data\":null}");
 
         Assert.Equal("users/42/likes", events[0].path);
         Assert.True(events[0].HasChild("like_1"));
         Assert.Equal("5", events[1].Value);
         Assert.True(events[1].Exists);
+        Assert.Equal("users/42/icon", events[2].path);
+        Assert.False(events[2].Exists);
     }
 }

@@ -33,7 +33,7 @@ public class FBAuthTests : DatabaseScene
     void SignIn()
     {
         SocialManager.SetFriends(new List<SocialManager.SocialData> { friend });
-        RunUntil(() => page.Read("users/1") != "null" && friend.level == 7);
+        RunUntil(() => page.Read("users/1/id") != "null" && friend.level == 7);
     }
 
     /// <summary>Acts each frame until the check holds, for steps that wait on the sign-in's worker thread.</summary>
@@ -49,6 +49,7 @@ public class FBAuthTests : DatabaseScene
     [Fact]
     public void SignInWritesTheProfileAndWatchesFriends()
     {
+        db.Child("users/1/likes").SetRawJsonValueAsync("{\"like_2\":\"+\"}");
         FBAuth.OnDatabaseConnected += OnConnected;
         SignIn();
         FBAuth.OnDatabaseConnected -= OnConnected;
@@ -57,6 +58,7 @@ public class FBAuthTests : DatabaseScene
         Assert.Equal("uid_tok", profile["id"]);
         Assert.Equal(3L, profile["level"]);
         Assert.Contains("access_token=tok", (string)profile["icon"]);
+        Assert.Equal("+", ((JsonObject)profile["likes"])["like_2"]);
         Assert.Equal("uid_2", friend.FireBaseID);
 
         int level = 8;

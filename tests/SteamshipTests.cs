@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Mimenia.SDK;
 using UnityEngine;
@@ -40,6 +41,15 @@ public class SteamshipTests : SceneTest
     [Fact]
     public void InitWaitsForLoadingThenSailsALockedPort()
     {
+        TextWriter stderr = System.Console.Error;
+        StringWriter errors = new StringWriter();
+        System.Console.SetError(errors);
+        ship.Init(null, null);
+        ship.gameObject.SetActive(false);
+        ship.gameObject.SetActive(true);
+        System.Console.SetError(stderr);
+        Assert.Empty(errors.ToString());
+
         Player.Current.Loaded = false;
         port.IsAvailible = false;
         ship.transform.position = new Vector3(99, 0, 0);

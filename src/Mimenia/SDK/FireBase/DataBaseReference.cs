@@ -228,11 +228,11 @@ namespace Mimenia.SDK.FireBase
                 DataSnapshot data = new DataSnapshot();
                 object d = null;
                 j.TryGetValue("data", out d);
-                // Object data is parsed into the snapshot, and any other value is kept as its
-                // string form.
-                if (d.GetType().Name == "JsonObject")
+                // Object data is parsed into the snapshot, any other value is kept as its string
+                // form, and a missing or null value, as in a removal, leaves the snapshot empty.
+                if (d != null && d.GetType().Name == "JsonObject")
                     data.Init(JSONHelper.Get<JsonObject>(j, "data"));
-                else
+                else if (d != null)
                     data.Value = d.ToString();
                 data.path = userPlace(place);
                 ChildChangedEventArgs e = new ChildChangedEventArgs();

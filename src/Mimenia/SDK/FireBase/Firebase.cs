@@ -81,7 +81,7 @@ namespace Mimenia.SDK.FireBase {
         public DataSnapshot[] Children {
             get {
                 var collection = new List<DataSnapshot> ();
-                foreach (var itm in data) {
+                foreach (var itm in data ?? new JsonObject ()) {
                     var itmsnap = new DataSnapshot ();
                     if (itm.Value.GetType().Name == "JsonObject") {
                         itmsnap.data = JSONHelper.Get<JsonObject>(data, itm.Key, (JsonObject)null);

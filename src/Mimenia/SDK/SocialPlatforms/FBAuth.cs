@@ -5,6 +5,7 @@ using Firebase.Messaging;
 using Firebase.Unity.Editor;
 using Facebook.Unity;
 using Mimenia.SDK.FireBase;
+using Newtonsoft.Json;
 using SimpleJSON;
 
 namespace Mimenia.SDK.SocialPlatforms
@@ -121,8 +122,11 @@ namespace Mimenia.SDK.SocialPlatforms
         void OnDestroy()
         {
             SocialManager.OnFriendsLoaded -= OnFriendsLoaded;
-            // Throws if initialization never set auth.
-            auth.StateChanged -= AuthStateChanged;
+            FirebaseMessaging.TokenReceived -= OnTokenReceived;
+            if (auth != null)
+            {
+                auth.StateChanged -= AuthStateChanged;
+            }
             auth = null;
         }
 
@@ -285,9 +289,12 @@ namespace Mimenia.SDK.SocialPlatforms
                     Data.Add("icon", photoURL);
                 }
 
-                // Replaces the whole users/<FaceBookID> node, including fields other clients may
-                // have written, such as gifts and likes.
-                reference.Child("users/" + pData.FaceBookID).SetRawJsonValueAsync(Data.ToJson());
+                // Writes each field on its own, so children other clients may have written under
+                // users/<FaceBookID>, such as gifts and likes, stay.
+                foreach (KeyValuePair<string, object> field in Data)
+                {
+                    reference.Child("users/" + pData.FaceBookID + "/" + field.Key).SetRawJsonValueAsync(JsonConvert.SerializeObject(field.Value));
+                }
             }
             catch (System.Exception e)
             {
@@ -387,8 +394,8 @@ namespace Mimenia.SDK.SocialPlatforms
                     reference.Child("users/" + SocialManager.player.FaceBookID).GetValueAsync().ContinueWith(Task =>
                     {
                         DataSnapshot snapshot = Task.Result;
-                        // A missing id child is read as the profile being gone, so the profile is
-                        // recreated from scratch.
+                        // A missing id child is read as the profile being gone, so the profile's
+                        // fields are written again.
                         if (snapshot.Child("id").Exists == false)
                         {
                             SocialManager.player.FireBaseID = null;
