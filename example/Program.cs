@@ -63,7 +63,7 @@ static class Program
 
         NavMeshRenderer nav = new GameObject("NavMesh").AddComponent<NavMeshRenderer>();
         Run(0.04f);
-        Console.WriteLine("NavMeshRenderer: ran, last level " + nav.SomeFunction());
+        Console.WriteLine("NavMeshRenderer: ran, last level " + nav.GetLastLevel());
 
         GameObject blackout = new GameObject("Blackout");
         CanvasGroup group = blackout.AddComponent<CanvasGroup>();

@@ -10,7 +10,7 @@ public class NavMeshRenderer : MonoBehaviour
 {
     Scene lastLevel;
 
-    public Scene SomeFunction()
+    public Scene GetLastLevel()
     {
         return lastLevel;
     }

@@ -41,7 +41,7 @@ public class SceneScriptsTests : SceneTest
     {
         NavMeshRenderer renderer = new GameObject("NavMesh").AddComponent<NavMeshRenderer>();
         Run(0.1f);
-        Assert.Equal(default(Scene), renderer.SomeFunction());
+        Assert.Equal(default(Scene), renderer.GetLastLevel());
     }
 
     static Camera LandscapeCamera()
