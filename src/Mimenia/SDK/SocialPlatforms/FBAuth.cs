@@ -362,9 +362,9 @@ namespace Mimenia.SDK.SocialPlatforms
                     reference.Child("users/" + SocialManager.player.FaceBookID + "/level").SetValueAsync(pPlayer.level);
                 }
             }
-            catch (System.Exception upload)
+            catch (System.Exception e)
             {
-                Debug.LogError("Firebase Error while send player level " + upload.Message);
+                Debug.LogError("Firebase Error while send player level " + e.Message);
             }
         }
 
@@ -419,9 +419,9 @@ namespace Mimenia.SDK.SocialPlatforms
                         }
                     });
                 }
-                catch (System.Exception pMessage)
+                catch (System.Exception e)
                 {
-                    Debug.LogError("Error while update Firebase token" + pMessage.Message);
+                    Debug.LogError("Error while update Firebase token" + e.Message);
                 }
             }
         }
