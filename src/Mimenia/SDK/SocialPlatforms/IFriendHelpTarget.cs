@@ -10,6 +10,6 @@ namespace Mimenia.SDK.SocialPlatforms
         /// <summary>
         /// Receives the FriendGift whose state changed; UpdateState takes no argument.
         /// </summary>
-        void StateChanged(FriendGift PathState);
+        void StateChanged(FriendGift pGift);
     }
 }
