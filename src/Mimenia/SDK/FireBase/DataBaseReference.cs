@@ -63,8 +63,7 @@ namespace Mimenia.SDK.FireBase
 
         public DataSnapshot Child(string pPath)
         {
-            DataSnapshot mResult = new DataSnapshot { path = pPath };
-            return mResult;
+            return new DataSnapshot { path = pPath };
         }
 
         /// <summary>

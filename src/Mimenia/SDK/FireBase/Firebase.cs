@@ -65,7 +65,7 @@ namespace Mimenia.SDK.FireBase {
                 data.TryGetValue(pName, out val);
                 // Nested objects stay as data; scalars and arrays become text Value.
                 if (val.GetType().Name == "JsonObject") {
-                    snap.data = JSONHelper.Get<JsonObject>(data, pName, (JsonObject) null);
+                    snap.data = JSONHelper.Get<JsonObject>(data, pName, null);
                 } else {
                     snap.Value = val.ToString();
                 }
@@ -84,7 +84,7 @@ namespace Mimenia.SDK.FireBase {
                 foreach (var itm in data ?? new JsonObject ()) {
                     var itmsnap = new DataSnapshot ();
                     if (itm.Value.GetType().Name == "JsonObject") {
-                        itmsnap.data = JSONHelper.Get<JsonObject>(data, itm.Key, (JsonObject)null);
+                        itmsnap.data = JSONHelper.Get<JsonObject>(data, itm.Key, null);
                     } else {
                         itmsnap._value = itm.Value.ToString ();
                     }
